@@ -3,6 +3,7 @@ using System.Text;
 using Microsoft.HomeServer.SDK.Interop.v1;
 using System.Reflection;
 using Win32IOErrors = Microsoft.HomeServer.Controls.ConsoleServices.Win32IOErrors;
+using NERR = BrendanGrant.WebFolders4WHS.WindowsShare.NetError;
 
 namespace BrendanGrant.WebFolders4WHS
 {

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using System.DirectoryServices;
 using System.ServiceProcess;
 using Microsoft.HomeServer.HomeServerConsoleTab.WebFolders4WHS;
+using Win32IOErrors = Microsoft.HomeServer.Controls.ConsoleServices.Win32IOErrors;
 
 namespace BrendanGrant.WebFolders4WHS
 {
@@ -202,9 +203,9 @@ namespace BrendanGrant.WebFolders4WHS
 					{
 						DFS_INFO_1 dfsInfo = (DFS_INFO_1)Marshal.PtrToStructure(tempBuffer, typeof(DFS_INFO_1));
 						links.Add(dfsInfo.EntryPath);
-						// Entries are contiguous structs of one pointer each; the cast to int
-						// limits pointer arithmetic to 32-bit addresses.
-						tempBuffer = (IntPtr)((int)tempBuffer + Marshal.SizeOf(dfsInfo));
+						// Entries are contiguous structs of one pointer each; the arithmetic is
+						// done on 64-bit values, so it holds for any address.
+						tempBuffer = (IntPtr)((long)tempBuffer + Marshal.SizeOf(dfsInfo));
 					}
 					// The buffer is freed only on success; an exception inside the loop skips this
 					// free.

@@ -66,7 +66,7 @@ namespace BrendanGrant.WebFolders4WHS
 		}
 		public static void Disable()
 		{
-			Iis.EnableWebExtensions("WEBDAV");
+			Iis.DisableWebExtensions("WEBDAV");
 		}
 	}
 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.Text;
 using Microsoft.HomeServer.HomeServerConsoleTab.WebFolders4WHS;
+using Win32IOErrors = Microsoft.HomeServer.Controls.ConsoleServices.Win32IOErrors;
 
 namespace BrendanGrant.WebFolders4WHS
 {
@@ -368,9 +369,8 @@ namespace BrendanGrant.WebFolders4WHS
                     {
                         SHARE_INFO_1 shi1 = (WindowsShare.SHARE_INFO_1)Marshal.PtrToStructure( currentPtr, typeof( SHARE_INFO_1 ) );
                         result.Add( shi1 );
-                        // ToInt32 assumes pointers fit in 32 bits; on a 64-bit process an address
-                        // above that range would overflow.
-                        currentPtr = new IntPtr( currentPtr.ToInt32() + shareInfoSize );
+                        // ToInt64 holds any address, in a 32-bit or a 64-bit process.
+                        currentPtr = new IntPtr( currentPtr.ToInt64() + shareInfoSize );
                     }
 
                     // The native call owns and allocates the buffer, so it must be released with
@@ -434,7 +434,7 @@ namespace BrendanGrant.WebFolders4WHS
                     {
                         SHARE_INFO_2 shi1 = (WindowsShare.SHARE_INFO_2)Marshal.PtrToStructure( currentPtr, typeof( SHARE_INFO_2 ) );
                         result.Add( shi1 );
-                        currentPtr = new IntPtr( currentPtr.ToInt32() + shareInfoSize );
+                        currentPtr = new IntPtr( currentPtr.ToInt64() + shareInfoSize );
                     }
 
                     NetApiBufferFree( bufPtr );

@@ -100,5 +100,31 @@ namespace Microsoft.HomeServer.HomeServerConsoleTab.WebFolders4WHS
 			// This call is required by the Windows.Forms Designer.
 			InitializeComponent();
 		}
+
+		/// <summary>
+		/// Fires when the user clicks the web shared folder's link.
+		/// </summary>
+		public event LinkLabelLinkClickedEventHandler LinkClicked
+		{
+			add
+			{
+				webShareFolderLabel.LinkClicked += value;
+			}
+			remove
+			{
+				webShareFolderLabel.LinkClicked -= value;
+			}
+		}
+
+		/// <summary>
+		/// Shows the status image and the folder's text; an empty target shows the text as a plain
+		/// label instead of a link.
+		/// </summary>
+		public void SetWebSharedFolder( Image statusImage, string text, string target )
+		{
+			webSharedFolderPictureBox.Image = statusImage;
+			webShareFolderLabel.Text = text;
+			webShareFolderLabel.Target = target;
+		}
 	}
 }

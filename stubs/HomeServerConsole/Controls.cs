@@ -13,7 +13,14 @@ namespace Microsoft.HomeServer.Controls
         public int Margins { get; set; }
     }
 
-    public class ConsoleToolBar : ToolStrip { }
+    /// <summary>A tool bar in the console's dark blue, under its white button texts.</summary>
+    public class ConsoleToolBar : ToolStrip
+    {
+        public ConsoleToolBar()
+        {
+            BackColor = Color.FromArgb(40, 80, 130);
+        }
+    }
 
     public class ConsoleToolBarButton : ToolStripButton { }
 

@@ -66,7 +66,7 @@ namespace Microsoft.HomeServer.Controls
             }
 
             TextRenderer.DrawText(e.Graphics, e.SubItem.Text, Font, textBounds, selected ? SystemColors.HighlightText : SystemColors.WindowText,
-                TextFormatFlags.VerticalCenter | TextFormatFlags.Left | TextFormatFlags.EndEllipsis);
+                TextFormatFlags.VerticalCenter | TextFormatFlags.Left | TextFormatFlags.EndEllipsis | TextFormatFlags.NoPrefix);
             base.OnDrawSubItem(e);
         }
     }

@@ -19,6 +19,12 @@ namespace HomeServerConsole
         internal static readonly Size TabSize = new Size(750, 422);
         internal static readonly Size SettingsPageSize = new Size(390, 410);
 
+        /// <summary>
+        /// Measures 6x13 on Mono with Debian's fonts, as the add-ins' designers assume, so that
+        /// their layouts are not scaled.
+        /// </summary>
+        internal static readonly Font DesignFont = new Font("Microsoft Sans Serif", 7.5F);
+
         private StatusBarStrip statusBar = new StatusBarStrip();
         private TabContainer tabContainer = new TabContainer();
         private TabHealthButton healthButton = new TabHealthButton();
@@ -32,6 +38,7 @@ namespace HomeServerConsole
         {
             ConsoleServices.Instance = new ConsoleServices(this);
             Text = "Home Server Console";
+            Font = DesignFont;
             ClientSize = new Size(TabSize.Width + 10, TabSize.Height + 110);
 
             healthButton.Text = "Network healthy";

@@ -19,6 +19,7 @@ namespace HomeServerConsole
         {
             this.pages = pages;
             Text = "Settings";
+            Font = MainForm.DesignFont;
             FormBorderStyle = FormBorderStyle.FixedDialog;
             ClientSize = new Size(180 + MainForm.SettingsPageSize.Width + 20, MainForm.SettingsPageSize.Height + 50);
 
@@ -73,6 +74,7 @@ namespace HomeServerConsole
         private void ShowPage(IConsoleTab page)
         {
             pagePanel.Controls.Clear();
+            page.TabControl.Dock = DockStyle.Fill;
             pagePanel.Controls.Add(page.TabControl);
         }
 

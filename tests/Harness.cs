@@ -5,6 +5,7 @@ using System.IO;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Threading;
+using System.Xml.Linq;
 using System.Windows.Forms;
 using HomeServerConsole;
 using Microsoft.HomeServer.Controls;
@@ -62,9 +63,11 @@ internal static class Harness
         File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "shares.txt"), Path.Combine(DataFolder, "shares.txt"));
         Registry.LocalMachine.DeleteSubKeyTree(@"Software\Sample Vendor", false);
         ServerState.WriteRegistry();
-        Configuration config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
-        config.AppSettings.Settings.Clear();
-        config.Save();
+        // Mono's Configuration.Save keeps settings that were all removed, so the element goes.
+        string configFile = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).FilePath;
+        XDocument config = XDocument.Load(configFile);
+        config.Root.Elements("appSettings").Remove();
+        config.Save(configFile);
     }
 
     internal static string DataFile(string name)

@@ -147,6 +147,13 @@ namespace HomeServerConsole
                 settingsForm.ShowDialog(this);
             }
             settingsForm = null;
+
+            // A page that called Application.Exit has closed the console; Mono then leaves the
+            // console's own message loop running, so the console ends here.
+            if (IsDisposed)
+            {
+                Environment.Exit(0);
+            }
         }
 
         internal void EnableSettingsApply()

@@ -15,8 +15,6 @@ namespace WebFolders4WHS
 	/// </summary>
 	public class SettingsUserControl : UserControl
 	{
-		private System.ComponentModel.IContainer components;
-
         private PropertyPageTitleLabel titleLabel;
         private WizardPageFieldLabel descriptionLabel;
         private RequiredComponentDisplay requiredComponentDisplay;
@@ -30,15 +28,6 @@ namespace WebFolders4WHS
 		{
 			InitializeComponent();
 		}
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && components != null)
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
 
         private void InitializeComponent()
         {

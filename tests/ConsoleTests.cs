@@ -28,10 +28,11 @@ public class ConsoleTests
         return Strip(console).Controls.OfType<TabButton>().Select(tab => tab.TabHeaderText).ToArray();
     }
 
-    /// <summary>The console open, with the Tab Scroller's tab gone as the add-in removes it.</summary>
+    /// <summary>The console's main form shown, with the Tab Scroller's tab gone as the add-in removes it.</summary>
     internal static MainForm OpenConsole()
     {
-        MainForm console = Harness.OpenConsole();
+        MainForm console = new MainForm();
+        console.Show();
         Assert.True(Harness.WaitFor(() => !Headers(console).Contains("Tab Scroller")));
         return console;
     }

@@ -111,15 +111,6 @@ internal static class Harness
         }
     }
 
-    /// <summary>The console's main form, shown, as the console starts it.</summary>
-    internal static MainForm OpenConsole()
-    {
-        MainForm console = new MainForm();
-        console.Show();
-        Application.DoEvents();
-        return console;
-    }
-
     /// <summary>Pumps messages until the condition holds, for at most ten seconds.</summary>
     internal static bool WaitFor(Func<bool> condition)
     {

@@ -138,7 +138,8 @@ namespace WebFolders4WHS
 
         private void requiredComponentDisplay_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            string url = Common.GetUrl() + MainSettings.Instance.WebFolder;
+            // The link's target is the URL that RefreshUI showed.
+            string url = ((DualModeLinkLabel)sender).Target;
 
             // Links go through the console where there is one, as on the Web Folders tab.
             if (ConsoleServices.Instance != null)

@@ -23,6 +23,9 @@ internal static class Harness
     internal static readonly string Folder = Path.Combine(Path.GetTempPath(), "homeserver-tests");
     internal static readonly string DataFolder = Path.Combine(Folder, "data");
     private static Control uiThread;
+    private static readonly Queue<Action<Form>> answers = new Queue<Action<Form>>();
+    private static readonly List<string> dialogs = new List<string>();
+    private static readonly HashSet<Form> seen = new HashSet<Form>();
 
     static Harness()
     {
@@ -42,6 +45,10 @@ internal static class Harness
         {
             control = new Control();
             control.CreateControl();
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+            timer.Interval = 50;
+            timer.Tick += delegate { AnswerDialog(); };
+            timer.Start();
             ready.Set();
             Application.Run();
         });
@@ -99,11 +106,16 @@ internal static class Harness
             try
             {
                 action();
+                if (dialogs.Count > 0)
+                {
+                    throw new InvalidOperationException("Unforeseen dialogs: " + string.Join(", ", dialogs));
+                }
             }
             catch (Exception e)
             {
                 error = e;
             }
+            dialogs.Clear();
         });
         if (error != null)
         {
@@ -125,38 +137,48 @@ internal static class Harness
 
     /// <summary>
     /// Runs the action, answering the modal dialogs it opens, in order, with the answers; returns
-    /// the dialogs' captions. A dialog with no answer left stays open, so every one must be foreseen.
+    /// the dialogs' captions. A dialog with no answer left is cancelled and fails the test.
     /// </summary>
-    internal static List<string> Answering(Action action, params Action<Form>[] answers)
+    internal static List<string> Answering(Action action, params Action<Form>[] dialogAnswers)
     {
-        List<string> captions = new List<string>();
-        HashSet<Form> answered = new HashSet<Form>();
-        System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
-        timer.Interval = 50;
-        timer.Tick += delegate
+        int first = dialogs.Count;
+        foreach (Action<Form> answer in dialogAnswers)
         {
-            foreach (Form form in Application.OpenForms)
-            {
-                if (form.Modal && form.Visible && !answered.Contains(form) && captions.Count < answers.Length)
-                {
-                    answered.Add(form);
-                    captions.Add(form.Text);
-                    answers[captions.Count - 1](form);
-                    break;
-                }
-            }
-        };
-        timer.Start();
+            answers.Enqueue(answer);
+        }
         try
         {
             action();
         }
         finally
         {
-            timer.Dispose();
+            answers.Clear();
         }
-        Assert.Equal(answers.Length, captions.Count);
+        List<string> captions = dialogs.GetRange(first, dialogs.Count - first);
+        dialogs.RemoveRange(first, captions.Count);
+        Assert.Equal(dialogAnswers.Length, captions.Count);
         return captions;
+    }
+
+    /// <summary>Answers a modal dialog that has just opened, or cancels it when no answer is left, so that no test waits on one.</summary>
+    private static void AnswerDialog()
+    {
+        foreach (Form form in Application.OpenForms)
+        {
+            if (form.Modal && form.Visible && seen.Add(form))
+            {
+                dialogs.Add(form.Text);
+                if (answers.Count > 0)
+                {
+                    answers.Dequeue()(form);
+                }
+                else
+                {
+                    form.DialogResult = DialogResult.Cancel;
+                }
+                break;
+            }
+        }
     }
 
     internal static Action<Form> Answer(DialogResult result)

@@ -41,21 +41,36 @@ internal static class Harness
         // The thread must not touch this class's fields while its static constructor runs.
         ManualResetEvent ready = new ManualResetEvent(false);
         Control control = null;
+        Exception failure = null;
         Thread thread = new Thread(delegate ()
         {
-            control = new Control();
-            control.CreateControl();
-            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
-            timer.Interval = 50;
-            timer.Tick += delegate { AnswerDialog(); };
-            timer.Start();
+            try
+            {
+                control = new Control();
+                control.CreateControl();
+                System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+                timer.Interval = 50;
+                timer.Tick += delegate { AnswerDialog(); };
+                timer.Start();
+            }
+            catch (Exception e)
+            {
+                failure = e;
+            }
             ready.Set();
-            Application.Run();
+            if (failure == null)
+            {
+                Application.Run();
+            }
         });
         thread.IsBackground = true;
         thread.SetApartmentState(ApartmentState.STA);
         thread.Start();
         ready.WaitOne();
+        if (failure != null)
+        {
+            throw new InvalidOperationException("The tests' UI thread did not start", failure);
+        }
         uiThread = control;
     }
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using HomeServerConsole;
 using Microsoft.HomeServer.Controls;
@@ -28,10 +29,17 @@ public class ConsoleTests
         return Strip(console).Controls.OfType<TabButton>().Select(tab => tab.TabHeaderText).ToArray();
     }
 
-    /// <summary>The console's main form shown, with the Tab Scroller's tab gone as the add-in removes it.</summary>
-    internal static MainForm OpenConsole()
+    /// <summary>
+    /// The console's main form shown, with the Tab Scroller's tab gone as the add-in removes it
+    /// (reported to tabRemoved).
+    /// </summary>
+    internal static MainForm OpenConsole(ControlEventHandler tabRemoved = null)
     {
         MainForm console = new MainForm();
+        if (tabRemoved != null)
+        {
+            Strip(console).ControlRemoved += tabRemoved;
+        }
         console.Show();
         Assert.True(Harness.WaitFor(() => !Headers(console).Contains("Tab Scroller")));
         return console;
@@ -62,8 +70,10 @@ public class ConsoleTests
     {
         Harness.Ui(delegate
         {
-            using (MainForm console = OpenConsole())
+            int removedOn = 0;
+            using (MainForm console = OpenConsole((sender, e) => removedOn = Thread.CurrentThread.ManagedThreadId))
             {
+                Assert.Equal(Thread.CurrentThread.ManagedThreadId, removedOn);
                 console.Width = 400;
                 Application.DoEvents();
                 TabContainer strip = Strip(console);

@@ -34,7 +34,8 @@ namespace Microsoft.HomeServer.HomeServerConsoleTab.Tab_Scroller
             // looking for the main form can be problematic.
             // try for 30 seconds
             int iteration = 0;
-            while (!SetupEventHandlers() && iteration < MAX_ATTEMPTS)
+            bool attached;
+            while (!(attached = SetupEventHandlers()) && iteration < MAX_ATTEMPTS)
             {
                 Thread.Sleep(100);
                 iteration++;
@@ -46,11 +47,12 @@ namespace Microsoft.HomeServer.HomeServerConsoleTab.Tab_Scroller
                 }
             }
 
-            // Reaching MAX_ATTEMPTS means every attempt failed; anything less means
-            // SetupEventHandlers succeeded.
-            if (iteration < MAX_ATTEMPTS)
+            // The last attempt comes after MAX_ATTEMPTS sleeps, so its result decides, not the
+            // count.
+            if (attached)
             {
-                RemoveTabButton();
+                // The strip's controls belong to the UI thread, so the tab button is removed there.
+                tabContainer.Invoke(new MethodInvoker(RemoveTabButton));
             }
             else if (CustomTrace.TraceError)
             {

@@ -128,6 +128,7 @@ public class WebFoldersTests
             Harness.Answering(() => Harness.Find<QButton>(page, "setupButton").PerformClick(), Harness.Answer(DialogResult.Yes), NameRemote);
             Assert.Equal("WebFolders", dfs.FindRoot());
             Assert.True(WindowsShare.ShareExists("WebFolders"));
+            Assert.False(WindowsShare.CreateShare(null, folder, "WebFolders2"));
             Assert.True(Directory.Exists(folder));
             Assert.True(MainSettings.Instance.HasBeenSetup);
             Assert.True(MainSettings.Instance.WarningAgreedTo);
@@ -234,5 +235,6 @@ public class WebFoldersTests
         Assert.Equal("<null>", BrendanGrant.WebFolders4WHS.Common.PrintObject(null));
         Assert.Equal("LinkName: l\nComment: c\nShareName: s\nOnline: True\nNone: <none>\n",
             BrendanGrant.WebFolders4WHS.Common.PrintObject(new LinkInfo("l", "c", "s", true)));
+        Assert.Equal("Length: 2\nEmpty: \n", BrendanGrant.WebFolders4WHS.Common.PrintObject("ab"));
     }
 }

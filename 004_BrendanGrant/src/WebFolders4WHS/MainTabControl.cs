@@ -581,29 +581,39 @@ namespace WebFolders4WHS
         /// </summary>
         private string GetShareBuiltInType(string shareName)
         {
-            Microsoft.Win32.RegistryKey shareArea = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE\\Microsoft\\Windows Home Server\\Storage Manager\\Shares");
-            if (shareArea == null)
+            // Each key is closed when its using block ends, on every return.
+            using (Microsoft.Win32.RegistryKey shareArea = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE\\Microsoft\\Windows Home Server\\Storage Manager\\Shares"))
             {
+                if (shareArea == null)
+                {
+                    return "none";
+                }
+
+                string[] subKeys = shareArea.GetSubKeyNames();
+                foreach (string subKey in subKeys)
+                {
+                    using (Microsoft.Win32.RegistryKey share = shareArea.OpenSubKey(subKey))
+                    {
+                        // The subkey names are not the share names, so each subkey's ShareName value is
+                        // compared instead.
+                        if (share.GetValue("ShareName", "").ToString() == shareName)
+                        {
+                            // A matching share with no Attributes subkey has no BuiltInType either.
+                            using (Microsoft.Win32.RegistryKey attributes = share.OpenSubKey("Attributes"))
+                            {
+                                if (attributes == null)
+                                {
+                                    return "none";
+                                }
+                                string builtInType = attributes.GetValue("BuiltInType", "none").ToString();
+                                return builtInType;
+                            }
+                        }
+                    }
+                }
+
                 return "none";
             }
-
-            string[] subKeys = shareArea.GetSubKeyNames();
-            foreach (string subKey in subKeys)
-            {
-                Microsoft.Win32.RegistryKey share = shareArea.OpenSubKey(subKey);
-                // The subkey names are not the share names, so each subkey's ShareName value is
-                // compared instead.
-                if (share.GetValue("ShareName", "").ToString() == shareName)
-                {
-                    // If a matching share has no Attributes subkey, this is null and the next line
-                    // throws.
-                    Microsoft.Win32.RegistryKey attributes = share.OpenSubKey("Attributes");
-                    string builtInType = attributes.GetValue("BuiltInType", "none").ToString();
-                    return builtInType;
-                }
-            }
-
-            return "none";
         }
 		
 		private static string PrintObject(object o)
@@ -617,8 +627,8 @@ namespace WebFolders4WHS
 		}
 
 		/// <summary>
-		/// This lists the public properties and fields of an object as "Name: value" lines. Null
-		/// values print as &lt;null&gt;.
+		/// This lists the public properties other than indexers and the fields of an object as
+		/// "Name: value" lines. Null values print as &lt;null&gt;.
 		/// </summary>
 		private static string PrintObject(object o, Type objectType)
 		{
@@ -631,6 +641,9 @@ namespace WebFolders4WHS
 
 			foreach (System.Reflection.PropertyInfo pi in objectType.GetProperties(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.FlattenHierarchy))
 			{
+				// An indexer has no value without its arguments.
+				if (pi.GetIndexParameters().Length > 0)
+					continue;
 				object property = pi.GetValue(o, null);
 				string propertyStr = (property == null) ? "<null>" : property.ToString();
 				sb.AppendFormat("{0}: {1}\n", pi.Name, propertyStr);

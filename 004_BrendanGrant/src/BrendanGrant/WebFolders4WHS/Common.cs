@@ -19,8 +19,9 @@ namespace BrendanGrant.WebFolders4WHS
 		}
 
 		/// <summary>
-		/// Lists public instance properties, then public fields, one "name: value" per line; a
-		/// property getter that throws is not caught and aborts the whole print.
+		/// Lists public instance properties other than indexers, then public fields, one
+		/// "name: value" per line; a property getter that throws is not caught and aborts the whole
+		/// print.
 		/// </summary>
 		public static string PrintObject(object o, Type objectType)
 		{
@@ -38,6 +39,9 @@ namespace BrendanGrant.WebFolders4WHS
 			PropertyInfo[] properties = objectType.GetProperties(BindingFlags.Instance | BindingFlags.FlattenHierarchy | BindingFlags.Public);
 			foreach (PropertyInfo property in properties)
 			{
+				// An indexer has no value without its arguments.
+				if (property.GetIndexParameters().Length > 0)
+					continue;
 				object val = property.GetValue(o, null);
 				string valAsString = val == null ? "<null>" : val.ToString();
 				sb.AppendFormat("{0}: {1}\n", property.Name, valAsString);

@@ -48,12 +48,17 @@ namespace BrendanGrant.WebFolders4WHS
 			{
 				// Always looks only under the root of web site 1; a name that exists under another
 				// site is reported as missing.
-				DirectoryEntry DE = new DirectoryEntry("IIS://" + serverName + "/W3SVC/1/Root");
-				// Matching is an exact, case-sensitive string comparison against each child's
-				// name.
-				foreach (DirectoryEntry dirItem in DE.Children)
+				using (DirectoryEntry DE = new DirectoryEntry("IIS://" + serverName + "/W3SVC/1/Root"))
 				{
-					if (dirItem.Name == dirName) return true;
+					// Matching is an exact, case-sensitive string comparison against each child's
+					// name.
+					foreach (DirectoryEntry dirItem in DE.Children)
+					{
+						using (dirItem)
+						{
+							if (dirItem.Name == dirName) return true;
+						}
+					}
 				}
 			}
 			catch (Exception e)
@@ -77,44 +82,45 @@ namespace BrendanGrant.WebFolders4WHS
 		{
 			try
 			{
-				DirectoryEntry e = new DirectoryEntry("IIS://" + serverName + "/W3SVC/1/Root");
+				using (DirectoryEntry e = new DirectoryEntry("IIS://" + serverName + "/W3SVC/1/Root"))
 				// Adding a child whose name already exists throws, which is caught below and
 				// returned as false.
-				DirectoryEntry v = e.Children.Add(directoryName, "IIsWebVirtualDir");
+				using (DirectoryEntry v = e.Children.Add(directoryName, "IIsWebVirtualDir"))
+				{
+					v.Properties["Path"][0] = path;
 
-				v.Properties["Path"][0] = path;
+					// Anonymous access is turned off and only basic sign-in is allowed; AccessSSLFlags
+					// 8 is the flag that requires an encrypted connection, so credentials never travel
+					// in clear text.
+					v.Properties["AuthAnonymous"][0] = false;
+					v.Properties["AuthBasic"][0] = true;
+					v.Properties["AccessSSLFlags"][0] = 8;
 
-				// Anonymous access is turned off and only basic sign-in is allowed; AccessSSLFlags
-				// 8 is the flag that requires an encrypted connection, so credentials never travel
-				// in clear text.
-				v.Properties["AuthAnonymous"][0] = false;
-				v.Properties["AuthBasic"][0] = true;
-				v.Properties["AccessSSLFlags"][0] = 8;
+					v.Properties["AccessRead"][0] = true;
 
-				v.Properties["AccessRead"][0] = true;
+					v.Properties["EnableDirBrowsing"][0] = true;
 
-				v.Properties["EnableDirBrowsing"][0] = true;
-
-				// Execute is set true here and then reset to false below, so the final committed
-				// value is false; only the later assignment takes effect.
-				v.Properties["AccessExecute"][0] = true;
-				v.Properties["AccessWrite"][0] = true;
+					// Execute is set true here and then reset to false below, so the final committed
+					// value is false; only the later assignment takes effect.
+					v.Properties["AccessExecute"][0] = true;
+					v.Properties["AccessWrite"][0] = true;
 
 
-				v.Properties["AccessExecute"][0] = false;
-				v.Properties["AccessScript"][0] = false;
+					v.Properties["AccessExecute"][0] = false;
+					v.Properties["AccessScript"][0] = false;
 
-				v.Properties["EnableDefaultDoc"][0] = false;
+					v.Properties["EnableDefaultDoc"][0] = false;
 
-				// Properties must be committed before the application calls below, which act on
-				// the saved metabase entry.
-				v.CommitChanges();
+					// Properties must be committed before the application calls below, which act on
+					// the saved metabase entry.
+					v.CommitChanges();
 
-				// An application is created in-process (1) and then deleted at once, leaving the
-				// directory without its own application.
-				v.Invoke("AppCreate", new object[] { 1 });
-				v.Invoke("AppDelete");
-				return true;
+					// An application is created in-process (1) and then deleted at once, leaving the
+					// directory without its own application.
+					v.Invoke("AppCreate", new object[] { 1 });
+					v.Invoke("AppDelete");
+					return true;
+				}
 			}
 			catch (Exception e)
 			{
@@ -135,26 +141,31 @@ namespace BrendanGrant.WebFolders4WHS
 		{
 			try
 			{
-				DirectoryEntry e = new DirectoryEntry("IIS://" + serverName + "/W3SVC/1/Root");
-				// The root's physical path is read first so foundPath has a value even when the
-				// matched child is not a virtual directory.
-				string foundPath = e.Properties["Path"].Value.ToString();
-
-				foreach (DirectoryEntry d in e.Children)
+				using (DirectoryEntry e = new DirectoryEntry("IIS://" + serverName + "/W3SVC/1/Root"))
 				{
-					if (d.Name == directoryName)
+					// The root's physical path is read first so foundPath has a value even when the
+					// matched child is not a virtual directory.
+					string foundPath = e.Properties["Path"].Value.ToString();
+
+					foreach (DirectoryEntry d in e.Children)
 					{
-						//found it
-						foundPath += @"\" + d.Name;
-						if (d.Properties["KeyType"].Value.ToString().Trim() == "IIsWebVirtualDir")
+						using (d)
 						{
-							foundPath = d.Properties["Path"].Value.ToString();
+							if (d.Name == directoryName)
+							{
+								//found it
+								foundPath += @"\" + d.Name;
+								if (d.Properties["KeyType"].Value.ToString().Trim() == "IIsWebVirtualDir")
+								{
+									foundPath = d.Properties["Path"].Value.ToString();
+								}
+								// The Delete call takes the schema class and the name; CommitChanges on
+								// the parent saves the removal.
+								e.Invoke("Delete", new string[] { d.SchemaClassName, directoryName });
+								e.CommitChanges();
+								return true;
+							}
 						}
-						// The Delete call takes the schema class and the name; CommitChanges on
-						// the parent saves the removal.
-						e.Invoke("Delete", new string[] { d.SchemaClassName, directoryName });
-						e.CommitChanges();
-						return true;
 					}
 				}
 			}

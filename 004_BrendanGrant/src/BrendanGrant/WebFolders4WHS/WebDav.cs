@@ -20,6 +20,7 @@ namespace BrendanGrant.WebFolders4WHS
 				RegistryKey rkOCManager = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Setup\OC Manager\Subcomponents");
 				// A missing value falls back to -1, so only an explicit 1 counts as installed.
 				int iis_WebDav = (int)rkOCManager.GetValue("iis_webdav", -1);
+				rkOCManager.Close();
 				//see if set to enabled
 				if (iis_WebDav == 1)
 					return true;
@@ -51,6 +52,7 @@ namespace BrendanGrant.WebFolders4WHS
 				// Blocks until the component manager exits, so callers see the finished state
 				// afterwards.
 				process.WaitForExit();
+				process.Close();
 			}
 			catch (Exception error)
 			{

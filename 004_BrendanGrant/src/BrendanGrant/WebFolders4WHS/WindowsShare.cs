@@ -227,11 +227,19 @@ namespace BrendanGrant.WebFolders4WHS
                 // a raw buffer pointer whose layout depends on the level argument.
                 Marshal.StructureToPtr( si, shareInfoBytes, false );
 
-                // Level 502 tells the native call to read the buffer as SHARE_INFO_502.
-                Win32IOErrors result = NetShareAdd( server, 502, shareInfoBytes, IntPtr.Zero );
-
-                // The buffer is freed right after the call, and the native side does not keep it.
-                Marshal.FreeCoTaskMem( shareInfoBytes );
+                Win32IOErrors result;
+                try
+                {
+                    // Level 502 tells the native call to read the buffer as SHARE_INFO_502.
+                    result = NetShareAdd( server, 502, shareInfoBytes, IntPtr.Zero );
+                }
+                finally
+                {
+                    // The buffer and the strings copied into it are freed right after the call,
+                    // and the native side does not keep them.
+                    Marshal.DestroyStructure( shareInfoBytes, typeof( SHARE_INFO_502 ) );
+                    Marshal.FreeCoTaskMem( shareInfoBytes );
+                }
 
                 if( result != Win32IOErrors.NO_ERROR )
                 {
@@ -253,10 +261,10 @@ namespace BrendanGrant.WebFolders4WHS
                     CustomTrace.WriteLine( "Exception: WindowsShare.CreateShare( {0}, {1}, {2}, {3} ):\n{4}", serverName, sharePath, shareName,
                         shareDescription, e.ToString() );
                 }
+
+                return false;
             }
 
-            // Reached after success and also after a caught exception, so an exception still
-            // yields true.
             return true;
         }
 
@@ -290,9 +298,11 @@ namespace BrendanGrant.WebFolders4WHS
                 {
                     CustomTrace.WriteLine( "Exception: WindowsShare.DeleteShare( {0}, {1} ):\n{2}", serverName, shareName, e.ToString() );
                 }
+
+                // As in CreateShare, a caught exception means the share was not removed.
+                return false;
             }
 
-            // As in CreateShare, a caught exception falls through to true.
             return true;
         }
 
@@ -303,12 +313,12 @@ namespace BrendanGrant.WebFolders4WHS
         /// <returns>True if the share exists, otherwise false.</returns>
         public static bool ShareExists( string shareName )
         {
-            // The comparison is an exact, case-sensitive match against disk share names on this
-            // machine only.
+            // Share names are matched without regard to case, as the server treats them, against
+            // disk share names on this machine only.
             string[] s = WindowsShare.FileShares();
             foreach( string i in s )
             {
-                if( i == shareName )
+                if( string.Equals( i, shareName, StringComparison.OrdinalIgnoreCase ) )
                 {
                     return true;
                 }
@@ -328,7 +338,7 @@ namespace BrendanGrant.WebFolders4WHS
             string[] s = WindowsShare.FileShares( serverName );
             foreach( string i in s )
             {
-                if( i == shareName )
+                if( string.Equals( i, shareName, StringComparison.OrdinalIgnoreCase ) )
                 {
                     return true;
                 }
@@ -365,17 +375,22 @@ namespace BrendanGrant.WebFolders4WHS
                 {
                     IntPtr currentPtr = bufPtr;
 
-                    for( int i = 0; i < entriesRead; i++ )
+                    try
                     {
-                        SHARE_INFO_1 shi1 = (WindowsShare.SHARE_INFO_1)Marshal.PtrToStructure( currentPtr, typeof( SHARE_INFO_1 ) );
-                        result.Add( shi1 );
-                        // ToInt64 holds any address, in a 32-bit or a 64-bit process.
-                        currentPtr = new IntPtr( currentPtr.ToInt64() + shareInfoSize );
+                        for( int i = 0; i < entriesRead; i++ )
+                        {
+                            SHARE_INFO_1 shi1 = (WindowsShare.SHARE_INFO_1)Marshal.PtrToStructure( currentPtr, typeof( SHARE_INFO_1 ) );
+                            result.Add( shi1 );
+                            // ToInt64 holds any address, in a 32-bit or a 64-bit process.
+                            currentPtr = new IntPtr( currentPtr.ToInt64() + shareInfoSize );
+                        }
                     }
-
-                    // The native call owns and allocates the buffer, so it must be released with
-                    // NetApiBufferFree, not Marshal.
-                    NetApiBufferFree( bufPtr );
+                    finally
+                    {
+                        // The native call owns and allocates the buffer, so it must be released with
+                        // NetApiBufferFree, not Marshal.
+                        NetApiBufferFree( bufPtr );
+                    }
 
                     return result.ToArray();
                 }
@@ -430,14 +445,19 @@ namespace BrendanGrant.WebFolders4WHS
                 {
                     IntPtr currentPtr = bufPtr;
 
-                    for( int i = 0; i < entriesRead; i++ )
+                    try
                     {
-                        SHARE_INFO_2 shi1 = (WindowsShare.SHARE_INFO_2)Marshal.PtrToStructure( currentPtr, typeof( SHARE_INFO_2 ) );
-                        result.Add( shi1 );
-                        currentPtr = new IntPtr( currentPtr.ToInt64() + shareInfoSize );
+                        for( int i = 0; i < entriesRead; i++ )
+                        {
+                            SHARE_INFO_2 shi1 = (WindowsShare.SHARE_INFO_2)Marshal.PtrToStructure( currentPtr, typeof( SHARE_INFO_2 ) );
+                            result.Add( shi1 );
+                            currentPtr = new IntPtr( currentPtr.ToInt64() + shareInfoSize );
+                        }
                     }
-
-                    NetApiBufferFree( bufPtr );
+                    finally
+                    {
+                        NetApiBufferFree( bufPtr );
+                    }
 
                     return result.ToArray();
                 }

@@ -143,11 +143,10 @@ namespace Microsoft.HomeServer.HomeServerConsoleTab.Media_Connect_Controller
                     {
                         Array arrayVal = val as Array;
 
-                        // A null array element would throw here, and the catch then records the
-                        // exception type for the whole property.
+                        // A null array element prints as <null>, like a null value.
                         foreach (object item in arrayVal)
                         {
-                            sb.AppendFormat("{0}: {1}\r\n", tabs + "\t", item.ToString());
+                            sb.AppendFormat("{0}: {1}\r\n", tabs + "\t", (item == null) ? "<null>" : item.ToString());
                         
                         }
                     }
@@ -176,7 +175,7 @@ namespace Microsoft.HomeServer.HomeServerConsoleTab.Media_Connect_Controller
 
                     foreach (object item in arrayVal)
                     {
-                        sb.AppendFormat("{0}: {1}\r\n", tabs + "\t", item.ToString());
+                        sb.AppendFormat("{0}: {1}\r\n", tabs + "\t", (item == null) ? "<null>" : item.ToString());
 
                     }
                 }

@@ -45,10 +45,14 @@ namespace Microsoft.HomeServer.HomeServerConsoleTab.Media_Connect_Controller
         /// <summary>
         /// Each row is added both as a child control, so it is shown, and as a list item, so
         /// DrawItem can place it and SaveChanges can walk it. Both collections are cleared together
-        /// to stay in step. Unsaved checkbox changes are lost.
+        /// to stay in step, and the old rows are disposed. Unsaved checkbox changes are lost.
         /// </summary>
         private void RefreshShares()
         {
+            foreach (Control row in listBox1.Controls.Cast<Control>().ToArray())
+            {
+                row.Dispose();
+            }
             listBox1.Controls.Clear();
             listBox1.Items.Clear();
 

@@ -422,7 +422,7 @@ namespace WebFolders4WHS
 
                 // Only LocalOnly rows can be added. WebEnabled rows can be removed or opened, and
                 // NonWhsLink rows get everything turned off below.
-                bool notConfigured = configured == ShareMode.LocalOnly ? true : false;
+                bool notConfigured = configured == ShareMode.LocalOnly;
                 enableRightClickMenuItem.Enabled = notConfigured;
                 disableRightClickMenuItem.Enabled = !notConfigured;
                 launchToolStripMenuItem.Enabled = !notConfigured;
@@ -513,7 +513,7 @@ namespace WebFolders4WHS
         private void disableRightClickMenuItem_Click(object sender, EventArgs e)
         {
             Dfs httpFolderController = new Dfs();
-            string dfsRoot = httpFolderController.FindRoot(); ;
+            string dfsRoot = httpFolderController.FindRoot();
             ListViewItem item = fancyListView1.SelectedItems[0];
 
             if (dfsRoot != "")
@@ -605,8 +605,7 @@ namespace WebFolders4WHS
                                 {
                                     return "none";
                                 }
-                                string builtInType = attributes.GetValue("BuiltInType", "none").ToString();
-                                return builtInType;
+                                return attributes.GetValue("BuiltInType", "none").ToString();
                             }
                         }
                     }

@@ -67,10 +67,7 @@ namespace BrendanGrant.WebFolders4WHS
 			if (Enum.IsDefined(typeof(Win32IOErrors), error))
 				return error.ToString();
 			else if (Enum.IsDefined(typeof(NERR), (NERR)error))
-			{
-				NERR s = (NERR)error;
-				return s.ToString();
-			}
+				return ((NERR)error).ToString();
 			return "<Unknown Error>";
 		}
 

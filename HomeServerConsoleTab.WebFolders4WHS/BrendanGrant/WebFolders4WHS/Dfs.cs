@@ -236,15 +236,12 @@ namespace BrendanGrant.WebFolders4WHS
 			try
 			{
 				Win32IOErrors result = NetDfsGetInfo(root, null, null, 4, out tempBuffer);
-				if ((result == Win32IOErrors.ERROR_SUCCESS))
+				if (result == Win32IOErrors.ERROR_SUCCESS)
 				{
 					DFS_INFO_4 dfsInfo4 = (DFS_INFO_4)Marshal.PtrToStructure(tempBuffer, typeof(DFS_INFO_4));
 					if (dfsInfo4.NumberOfStorages > 0)
 					{
-						Int64 StoragePtr = dfsInfo4.Storage.ToInt64();
-						int increment = Marshal.SizeOf(typeof(DFS_STORAGE_INFO));
-						IntPtr buffer2 = new IntPtr(StoragePtr);
-						DFS_STORAGE_INFO storageInfo = (DFS_STORAGE_INFO)Marshal.PtrToStructure(buffer2, typeof(DFS_STORAGE_INFO));
+						DFS_STORAGE_INFO storageInfo = (DFS_STORAGE_INFO)Marshal.PtrToStructure(dfsInfo4.Storage, typeof(DFS_STORAGE_INFO));
 
 						// Online means any state other than exactly offline, so combined flags
 						// still count as online.

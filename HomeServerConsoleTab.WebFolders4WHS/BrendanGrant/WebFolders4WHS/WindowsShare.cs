@@ -246,7 +246,7 @@ namespace BrendanGrant.WebFolders4WHS
                     if( CustomTrace.TraceError )
                     {
                         CustomTrace.WriteLine( "Failure: WindowsShare.CreateShare( {0}, {1}, {2}, {3} ):\n{4}", serverName, sharePath, shareName,
-                            shareDescription, Common.GetError( result ).ToString() );
+                            shareDescription, Common.GetError( result ) );
                     }
 
                     // A native failure, such as a missing directory or a name already in use,
@@ -286,7 +286,7 @@ namespace BrendanGrant.WebFolders4WHS
                     if( CustomTrace.TraceError )
                     {
                         CustomTrace.WriteLine( "Failure: WindowsShare.DeleteShare( {0}, {1} ):\n{2}", serverName, shareName,
-                            Common.GetError( result ).ToString() );
+                            Common.GetError( result ) );
                     }
 
                     return false;
@@ -398,12 +398,12 @@ namespace BrendanGrant.WebFolders4WHS
                 {
                     if( CustomTrace.TraceError )
                     {
-                        CustomTrace.WriteLine( "Failure: WindowsShare.EnumNetShares( {0} ):\n{1}", serverName, Common.GetError( ret ).ToString() );
+                        CustomTrace.WriteLine( "Failure: WindowsShare.EnumNetShares( {0} ):\n{1}", serverName, Common.GetError( ret ) );
                     }
 
                     // On failure the result holds one entry named "ERROR=..." with type Unknown,
                     // so callers see one item instead of an empty array.
-                    result.Add( new SHARE_INFO_1( "ERROR=" + Common.GetError( ret ).ToString(), SHARE_TYPE.Unknown, string.Empty ) );
+                    result.Add( new SHARE_INFO_1( "ERROR=" + Common.GetError( ret ), SHARE_TYPE.Unknown, string.Empty ) );
                     return result.ToArray();
                 }
             }
@@ -449,8 +449,8 @@ namespace BrendanGrant.WebFolders4WHS
                     {
                         for( int i = 0; i < entriesRead; i++ )
                         {
-                            SHARE_INFO_2 shi1 = (WindowsShare.SHARE_INFO_2)Marshal.PtrToStructure( currentPtr, typeof( SHARE_INFO_2 ) );
-                            result.Add( shi1 );
+                            SHARE_INFO_2 shi2 = (WindowsShare.SHARE_INFO_2)Marshal.PtrToStructure( currentPtr, typeof( SHARE_INFO_2 ) );
+                            result.Add( shi2 );
                             currentPtr = new IntPtr( currentPtr.ToInt64() + shareInfoSize );
                         }
                     }
@@ -465,12 +465,12 @@ namespace BrendanGrant.WebFolders4WHS
                 {
                     if( CustomTrace.TraceError )
                     {
-                        CustomTrace.WriteLine( "Failure: WindowsShare.EnumNetShares( {0} ):\n{1}", serverName, Common.GetError( ret ).ToString() );
+                        CustomTrace.WriteLine( "Failure: WindowsShare.EnumNetShares( {0} ):\n{1}", serverName, Common.GetError( ret ) );
                     }
 
                     // The SHARE_INFO_2 constructor discards the remark argument, so the
                     // placeholder carries only the error text as its name.
-                    result.Add( new SHARE_INFO_2( "ERROR=" + Common.GetError( ret ).ToString(), SHARE_TYPE.Unknown, string.Empty ) );
+                    result.Add( new SHARE_INFO_2( "ERROR=" + Common.GetError( ret ), SHARE_TYPE.Unknown, string.Empty ) );
                     return result.ToArray();
                 }
             }

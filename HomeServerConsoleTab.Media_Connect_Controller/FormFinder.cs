@@ -63,34 +63,34 @@ namespace Microsoft.HomeServer.HomeServerConsoleTab.Media_Connect_Controller
                 return false;
             }
 
-            int controllCount = 0;
+            int controlCount = 0;
             foreach (Control c in f.Controls)
             {
                 if (c is StatusBarStrip)
                 {
-                    ++controllCount;
+                    ++controlCount;
                 }
                 else if (c is TabContainer)
                 {
-                    ++controllCount;
+                    ++controlCount;
                 }
                 else if (c is TabHealthButton)
                 {
-                    ++controllCount;
+                    ++controlCount;
                 }
                 else if (c is QButton)
                 {
-                    ++controllCount;
+                    ++controlCount;
                 }
                 else if (c is BorderedPanel)
                 {
-                    ++controllCount;
+                    ++controlCount;
                 }
             }
 
             // Counts direct children of the five types. Reaching six needs at least one type to
             // repeat, e.g. two QButtons plus one of each other type.
-            if (controllCount >= 6)
+            if (controlCount >= 6)
             {
                 return true;
             }

@@ -583,12 +583,11 @@ namespace Microsoft.HomeServer.HomeServerConsoleTab.Tab_Reorderer
             KeyValueConfigurationElement kvce = settings["Tab Reorderer Ignored Tabs"];
             if (kvce != null)
             {
-                string temps = kvce.Value;
                 // Blank pieces are skipped, which covers an empty value or a trailing ';'. A name
                 // that appears twice would make Add throw, because it is already a key in the
                 // dictionary.
-                string[] cards = temps.Split(new char[] { ';' });
-                foreach (string s in cards)
+                string[] tabNames = kvce.Value.Split(new char[] { ';' });
+                foreach (string s in tabNames)
                     if (s.Trim() != "")
                         ignoredTabs.Add(s, new TabInfo(s, CleanTabName(s)));
             }

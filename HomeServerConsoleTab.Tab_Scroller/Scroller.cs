@@ -262,7 +262,7 @@ namespace Microsoft.HomeServer.HomeServerConsoleTab.Tab_Scroller
                 {
                     // Only direct children of the form are counted, so controls nested in panels
                     // add no points.
-                    CustomTrace.WriteLine("Failure: Scroller.IsMainForm( {0} ): matchPoints: {1}", f.Text.ToString(), matchPoints);
+                    CustomTrace.WriteLine("Failure: Scroller.IsMainForm( {0} ): matchPoints: {1}", f.Text, matchPoints);
                 }
                 return false;
             }
